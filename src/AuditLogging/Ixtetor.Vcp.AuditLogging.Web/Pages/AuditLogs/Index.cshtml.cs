@@ -47,6 +47,8 @@ public class IndexModel : VcpPageModel
     public EntityChangeType? EntityChangeChangeType { get; set; }
 
     public List<SelectListItem> EntityChangeChangeTypeList { get; set; }
+    public List<SelectListItem> HttpMethodList { get; set; }
+    public List<SelectListItem> HasExceptionList { get; set; }
 
     public IndexModel()
     {
@@ -55,6 +57,10 @@ public class IndexModel : VcpPageModel
         EntityChangeChangeTypeList = EntityChangeMapper.GetChangeTypes()
             .Select(changeType => new SelectListItem(L[changeType.ToString()], changeType.ToString()))
             .ToList();
+        HttpMethodList = new[] { "GET", "POST", "PUT", "PATCH", "DELETE", "HEAD", "OPTIONS" }
+            .Select(method => new SelectListItem(method, method))
+            .ToList();
+        HasExceptionList = [new SelectListItem(L["Yes"], "true"), new SelectListItem(L["No"], "false")];
     }
 
     /// <summary>

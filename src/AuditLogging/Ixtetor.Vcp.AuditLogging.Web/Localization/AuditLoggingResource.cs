@@ -1,0 +1,3 @@
+namespace Ixtetor.Vcp.AuditLogging.Localization;
+
+public class AuditLoggingResource;

@@ -1,0 +1,20 @@
+// Stand-in for the framework's bundling tag helpers: each script and style is linked as it is.
+namespace Ixtetor.Vcp.AspNetCore.Mvc.UI.Bundling;
+
+[HtmlTargetElement("vcp-script-bundle")]
+[HtmlTargetElement("vcp-style-bundle")]
+[HtmlTargetElement("vcp-script")]
+[HtmlTargetElement("vcp-style")]
+public class VcpBundleTagHelper : TagHelper
+{
+    public string? Src { get; set; }
+
+    public override void Process(TagHelperContext context, TagHelperOutput output)
+    {
+        output.TagName = null;
+        if (Src != null)
+        {
+            output.PostElement.SetHtmlContent(context.TagName == "vcp-script" ? $"<script src=\"{Src}\"></script>" : $"<link rel=\"stylesheet\" href=\"{Src}\" />");
+        }
+    }
+}

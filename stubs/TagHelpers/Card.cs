@@ -1,0 +1,13 @@
+// Stand-in for the framework's card tag helpers: a Bootstrap card and its body.
+namespace Ixtetor.Vcp.AspNetCore.Mvc.UI.Bootstrap.TagHelpers.Card;
+
+[HtmlTargetElement("vcp-card")]
+[HtmlTargetElement("vcp-card-body")]
+public class VcpCardTagHelper : TagHelper
+{
+    public override void Process(TagHelperContext context, TagHelperOutput output)
+    {
+        output.TagName = "div";
+        output.AddClass(context.TagName["vcp-".Length..], HtmlEncoder.Default);
+    }
+}

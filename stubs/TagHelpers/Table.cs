@@ -1,0 +1,15 @@
+// Stand-in for the framework's table tag helper: a Bootstrap table.
+namespace Ixtetor.Vcp.AspNetCore.Mvc.UI.Bootstrap.TagHelpers.Table;
+
+[HtmlTargetElement("vcp-table")]
+public class VcpTableTagHelper : TagHelper
+{
+    public bool VcpHover { get; set; }
+
+    public override void Process(TagHelperContext context, TagHelperOutput output)
+    {
+        output.TagName = "table";
+        output.AddClass(VcpHover ? "table-hover" : "table", HtmlEncoder.Default);
+        output.AddClass("table", HtmlEncoder.Default);
+    }
+}
