@@ -1,4 +1,4 @@
-// Stand-in for the framework's auditing enum: how an audited entity changed.
+// Stand-in for the framework's auditing enum.
 namespace Ixtetor.Vcp.Auditing;
 
 public enum EntityChangeType

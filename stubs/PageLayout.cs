@@ -1,4 +1,4 @@
-// Stand-in for the framework's page layout: what a page tells the theme's layout.
+// Stand-in for the framework's page layout.
 namespace Ixtetor.Vcp.AspNetCore.Mvc.UI.Layout;
 
 public class PageLayout

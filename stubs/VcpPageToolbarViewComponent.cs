@@ -1,4 +1,4 @@
-// Stand-in for the theme's page toolbar: no items are contributed, so it renders nothing.
+// Stand-in for the theme's page toolbar, to which nothing contributes.
 using Microsoft.AspNetCore.Mvc;
 
 namespace Ixtetor.Vcp.AspNetCore.Mvc.UI.Theme.Shared.Pages.Shared.Components.VcpPageToolbar;

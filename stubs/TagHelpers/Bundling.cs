@@ -1,4 +1,4 @@
-// Stand-in for the framework's bundling tag helpers: each script and style is linked as it is.
+// Stand-in for the framework's bundling tag helpers: no bundling.
 namespace Ixtetor.Vcp.AspNetCore.Mvc.UI.Bundling;
 
 [HtmlTargetElement("vcp-script-bundle")]
@@ -12,9 +12,7 @@ public class VcpBundleTagHelper : TagHelper
     public override void Process(TagHelperContext context, TagHelperOutput output)
     {
         output.TagName = null;
-        if (Src != null)
-        {
-            output.PostElement.SetHtmlContent(context.TagName == "vcp-script" ? $"<script src=\"{Src}\"></script>" : $"<link rel=\"stylesheet\" href=\"{Src}\" />");
-        }
+        output.PostElement.SetHtmlContent(Src == null ? "" : context.TagName == "vcp-script"
+            ? $"<script src=\"{Src}\"></script>" : $"<link rel=\"stylesheet\" href=\"{Src}\" />");
     }
 }

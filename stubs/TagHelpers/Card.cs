@@ -1,4 +1,4 @@
-// Stand-in for the framework's card tag helpers: a Bootstrap card and its body.
+// Stand-in for the framework's card tag helpers.
 namespace Ixtetor.Vcp.AspNetCore.Mvc.UI.Bootstrap.TagHelpers.Card;
 
 [HtmlTargetElement("vcp-card")]
@@ -8,6 +8,6 @@ public class VcpCardTagHelper : TagHelper
     public override void Process(TagHelperContext context, TagHelperOutput output)
     {
         output.TagName = "div";
-        output.AddClass(context.TagName["vcp-".Length..], HtmlEncoder.Default);
+        output.Attributes.SetAttribute("class", context.TagName[4..]);
     }
 }

@@ -1,10 +1,10 @@
-// Stand-in for the framework's form tag helpers: labelled Bootstrap inputs and selects.
+// Stand-in for the framework's form tag helpers: labelled inputs and selects.
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
 
 namespace Ixtetor.Vcp.AspNetCore.Mvc.UI.Bootstrap.TagHelpers.Form;
 
-[HtmlTargetElement("vcp-input", TagStructure = TagStructure.WithoutEndTag)]
+[HtmlTargetElement("vcp-input")]
 public class VcpInputTagHelper(IHtmlGenerator generator) : InputTagHelper(generator)
 {
     public string? Label { get; set; }
@@ -12,15 +12,15 @@ public class VcpInputTagHelper(IHtmlGenerator generator) : InputTagHelper(genera
     public override void Process(TagHelperContext context, TagHelperOutput output)
     {
         base.Process(context, output);
-        output.TagName = "input";
-        Wrap(output, "form-control", Label ?? For.Name);
+        Labelled(output, "form-control", Label ?? For.Name);
     }
 
-    internal static void Wrap(TagHelperOutput output, string cssClass, string label)
+    internal static void Labelled(TagHelperOutput output, string cssClass, string label)
     {
-        output.AddClass(cssClass, HtmlEncoder.Default);
-        output.PreElement.AppendHtml($"<div class=\"mb-3\"><label class=\"form-label\" for=\"{output.Attributes["id"]?.Value}\">{HtmlEncoder.Default.Encode(label)}</label>");
-        output.PostElement.AppendHtml("</div>");
+        output.TagName = output.TagName[4..];
+        output.Attributes.SetAttribute("class", cssClass);
+        output.PreElement.AppendHtml("<label class=\"d-block mb-3\">").Append(label);
+        output.PostElement.AppendHtml("</label>");
     }
 }
 
@@ -29,18 +29,13 @@ public class VcpSelectTagHelper(IHtmlGenerator generator) : SelectTagHelper(gene
 {
     public string? Label { get; set; }
 
+    // An enum without items offers its values; a nullable property also an empty choice.
     public override void Process(TagHelperContext context, TagHelperOutput output)
     {
-        var type = For.Metadata.UnderlyingOrModelType;
-        Items ??= type.IsEnum ? Enum.GetValues(type).Cast<object>().Select(value => value.ToString()!).Distinct().Select(name => new SelectListItem(name, name)) : [];
-        if (For.Metadata.IsReferenceOrNullableType)
-        {
-            Items = Items.Prepend(new SelectListItem("", ""));
-        }
-
+        Items ??= Enum.GetValues(For.Metadata.UnderlyingOrModelType).Cast<Enum>().Distinct().Select(value => new SelectListItem($"{value}", $"{value}"));
+        Items = For.Metadata.IsReferenceOrNullableType ? Items.Prepend(new("", "")) : Items;
         base.Process(context, output);
-        output.TagName = "select";
         output.TagMode = TagMode.StartTagAndEndTag;
-        VcpInputTagHelper.Wrap(output, "form-select", Label ?? For.Name);
+        VcpInputTagHelper.Labelled(output, "form-select", Label ?? For.Name);
     }
 }

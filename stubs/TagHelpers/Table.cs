@@ -1,4 +1,4 @@
-// Stand-in for the framework's table tag helper: a Bootstrap table.
+// Stand-in for the framework's table tag helper.
 namespace Ixtetor.Vcp.AspNetCore.Mvc.UI.Bootstrap.TagHelpers.Table;
 
 [HtmlTargetElement("vcp-table")]
@@ -9,7 +9,6 @@ public class VcpTableTagHelper : TagHelper
     public override void Process(TagHelperContext context, TagHelperOutput output)
     {
         output.TagName = "table";
-        output.AddClass(VcpHover ? "table-hover" : "table", HtmlEncoder.Default);
-        output.AddClass("table", HtmlEncoder.Default);
+        output.Attributes.SetAttribute("class", VcpHover ? "table table-hover" : "table");
     }
 }
