@@ -1,16 +1,8 @@
 using System.Net;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
-using Microsoft.AspNetCore.Mvc.RazorPages;
-using Ixtetor.Vcp.AspNetCore.Mvc.UI.Bootstrap.TagHelpers.Button;
-using Ixtetor.Vcp.AspNetCore.Mvc.UI.Bootstrap.TagHelpers.Card;
-using Ixtetor.Vcp.AspNetCore.Mvc.UI.Bootstrap.TagHelpers.Form;
-using Ixtetor.Vcp.AspNetCore.Mvc.UI.Bootstrap.TagHelpers.Grid;
-using Ixtetor.Vcp.AspNetCore.Mvc.UI.Bootstrap.TagHelpers.Table;
-using Ixtetor.Vcp.AspNetCore.Mvc.UI.Bootstrap.TagHelpers.Tab;
 using Ixtetor.Vcp.AspNetCore.Mvc.UI.RazorPages;
 using Ixtetor.Vcp.Auditing;
-using Ixtetor.Vcp.AuditLogging.Localization;
 using Ixtetor.Vcp.AuditLogging.Permissions;
 using Microsoft.AspNetCore.Mvc.Rendering;
 
